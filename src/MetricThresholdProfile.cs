@@ -1,4 +1,3 @@
-using Wellarex.BE.SmellDetector;
 using Wellarex.Utils;
 
 namespace Wellarex.BE.Preferences

@@ -1,4 +1,3 @@
-using Wellarex.BE.SmellDetector;
 using Wellarex.Utils;
 using System;
 using System.IO;
