@@ -24,7 +24,7 @@ namespace Wellarex.Preferences.Tests
             Assert.False(impl);
 
             Directory.CreateDirectory(Path.Combine(folder, ".config"));
-            File.WriteAllText(Path.Combine(folder, ".config", "SmellTagging.config"), "DisableImplSmellTagging=yes\n");
+            write(Path.Combine(".config", "SmellTagging.config"), "DisableImplSmellTagging=yes");
             SmellTaggingPreferences.GetSmellTaggingPreferences(out design, out impl, folder);
             Assert.False(design);
             Assert.True(impl);
