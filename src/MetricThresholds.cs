@@ -245,8 +245,16 @@ namespace Wellarex.BE.Preferences
                         // A recognised profile line copies a whole preset and stops parsing.
                         // Metric lines that come after it are ignored, so the preset wins over
                         // them.
-                        if (fillDTO(dto, words[0], words[1]))
-                            break;
+                        try
+                        {
+                            if (fillDTO(dto, words[0], words[1]))
+                                break;
+                        }
+                        catch (FormatException)
+                        {
+                            // A non-numeric value is skipped, so that metric keeps its previous
+                            // value.
+                        }
                     }
                 }
             }
@@ -256,7 +264,7 @@ namespace Wellarex.BE.Preferences
         }
         /// <summary>
         /// Returns true only when a profile line has filled the DTO. Unknown keys are ignored. A
-        /// non-numeric value makes Convert throw FormatException, which nothing here catches.
+        /// non-numeric value makes Convert throw FormatException, which the caller catches.
         /// </summary>
         private bool fillDTO(MetricThresholdDTO dto, String key, String value)
         {

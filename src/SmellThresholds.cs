@@ -126,7 +126,14 @@ namespace Wellarex.BE.Preferences
                     {
                         // Only the key is trimmed and upper-cased; the value is passed on as
                         // written, so spacing inside it counts when it is split.
-                        fillDTO(dto, lineSplitter[0].Trim().ToUpper(), lineSplitter[1]);
+                        try
+                        {
+                            fillDTO(dto, lineSplitter[0].Trim().ToUpper(), lineSplitter[1]);
+                        }
+                        catch (FormatException)
+                        {
+                            // An empty or non-numeric limit keeps its previous value.
+                        }
                     }
 
                 }
@@ -149,8 +156,8 @@ namespace Wellarex.BE.Preferences
             {
                 case UNN_ABS:
                     // Accepts "flag" or "flag,limit"; the limit is read with Convert.ToInt32,
-                    // which throws on an empty or non-numeric part, and that exception is not
-                    // caught here.
+                    // which throws on an empty or non-numeric part, and getStoredDTO catches that
+                    // exception.
                     if (parts.Length > 0 && parts.Length < 3)
                     {
                         if (parts[0].ToUpper().Equals(YES))

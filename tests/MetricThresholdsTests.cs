@@ -92,6 +92,12 @@ namespace Wellarex.Preferences.Tests
             Assert.Equal(8, dto.CC);
             Assert.Equal(20, dto.NOF);
 
+            // A non-numeric metric line is skipped and the lines after it are still read.
+            MetricThresholds.resetInstance();
+            dto = load("MetricThresholdProfile=CUSTOM", "CC=3", "NOF=many", "NOM=9").getStoredMetricThresholdObject();
+            Assert.Equal(3, dto.CC);
+            Assert.Equal(9, dto.NOM);
+
             // The last profile line of the file decides the stored profile.
             MetricThresholds.resetInstance();
             MetricThresholds thresholds = load("MetricThresholdProfile=STRINGENT", "MetricThresholdProfile=LENIENT");

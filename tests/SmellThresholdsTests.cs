@@ -9,8 +9,9 @@ namespace Wellarex.Preferences.Tests
         [Fact]
         public void fileSwitchesSmellsAndSetsLimits()
         {
-            // The second line has three parts ("YES", "", "50") and is ignored.
-            write(SmellThresholds.SMELL_THRESHOLD_FILE, "long method =NO,77", "LONG METHOD=YES, 50", "MULTIFACETED ABSTRACTION=YES,0.5,9,3");
+            // The second line has three parts ("YES", "", "50") and is ignored. The last line's
+            // non-numeric limit keeps its default.
+            write(SmellThresholds.SMELL_THRESHOLD_FILE, "long method =NO,77", "LONG METHOD=YES, 50", "MULTIFACETED ABSTRACTION=YES,0.5,9,3", "IMPERATIVE ABSTRACTION=NO,many");
 
             SmellThresholdDTO dto = SmellThresholds.getInstance(folder).getStoredSmellThresholdDTO();
             Assert.False(dto.LNG_MTH);
@@ -20,6 +21,7 @@ namespace Wellarex.Preferences.Tests
             Assert.Equal(3, dto.MUL_ABS_Threshold3);
             Assert.True(dto.CMP_MTH);
             Assert.Equal(8, dto.CMP_MTH_Threshold);
+            Assert.False(dto.IMP_ABS);
             Assert.Equal(100, dto.IMP_ABS_Threshold);
         }
 
