@@ -1,5 +1,6 @@
 using Wellarex.Utils;
 using System;
+using System.Globalization;
 using System.IO;
 
 namespace Wellarex.BE.Preferences
@@ -277,7 +278,7 @@ namespace Wellarex.BE.Preferences
                 case DIT_STR: dto.DIT = Convert.ToInt32(value); return false;
                 case FANIN_STR: dto.FANIN = Convert.ToInt32(value); return false;
                 case FANOUT_STR: dto.FANOUT = Convert.ToInt32(value); return false;
-                case LCOM_STR: dto.LCOM = Convert.ToDouble(value); return false;
+                case LCOM_STR: dto.LCOM = Convert.ToDouble(value, CultureInfo.InvariantCulture); return false;
                 case MLOC_STR: dto.MLOC = Convert.ToInt32(value); return false;
                 case NC_STR: dto.NC = Convert.ToInt32(value); return false;
                 case NOF_STR: dto.NOF = Convert.ToInt32(value); return false;
@@ -496,7 +497,7 @@ namespace Wellarex.BE.Preferences
             writer.WriteLine(FANOUT_STR + "=" + dto.FANOUT);
             // LCOM is rounded to two places, so 0.8f is written as "LCOM=0.8" rather than its
             // float-widened digits.
-            writer.WriteLine(LCOM_STR + "=" + Math.Round(dto.LCOM, 2));
+            writer.WriteLine(LCOM_STR + "=" + Math.Round(dto.LCOM, 2).ToString(CultureInfo.InvariantCulture));
             writer.WriteLine(MLOC_STR + "=" + dto.MLOC);
             writer.WriteLine(NC_STR + "=" + dto.NC);
             writer.WriteLine(NOF_STR + "=" + dto.NOF);

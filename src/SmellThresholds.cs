@@ -1,5 +1,6 @@
 using Wellarex.Utils;
 using System;
+using System.Globalization;
 using System.IO;
 
 namespace Wellarex.BE.Preferences
@@ -206,7 +207,7 @@ namespace Wellarex.BE.Preferences
                         }
                         if (parts.Length > 1)
                         {
-                            dto.MUL_ABS_Threshold = Convert.ToDouble(parts[1]);
+                            dto.MUL_ABS_Threshold = Convert.ToDouble(parts[1], CultureInfo.InvariantCulture);
                         }
                         if (parts.Length > 2)
                         {
@@ -691,7 +692,7 @@ namespace Wellarex.BE.Preferences
                         if (parts.Length > 1)
                         {
                             // Read as decimal, so the limit keeps its exact decimal digits.
-                            dto.DEN_STR_Threshold = Convert.ToDecimal(parts[1]);
+                            dto.DEN_STR_Threshold = Convert.ToDecimal(parts[1], CultureInfo.InvariantCulture);
                         }
                     }
                     break;
@@ -709,7 +710,7 @@ namespace Wellarex.BE.Preferences
                         if (parts.Length > 1)
                         {
                             // Read as double and then narrowed to float.
-                            dto.FEA_CON_Threshold1 = (float)Convert.ToDouble(parts[1]);
+                            dto.FEA_CON_Threshold1 = (float)Convert.ToDouble(parts[1], CultureInfo.InvariantCulture);
                         }
                         if (parts.Length > 2)
                         {
@@ -853,7 +854,7 @@ namespace Wellarex.BE.Preferences
             writer.WriteLine(IMP_ABS + "=" + getYesNo(dto.IMP_ABS) + "," + dto.IMP_ABS_Threshold);
             // Rounded to two places, so 0.456 is stored as 0.46 and reads back as 0.46, not as the
             // value in memory.
-            writer.WriteLine(MUL_ABS + "=" + getYesNo(dto.MUL_ABS) + "," + Math.Round(dto.MUL_ABS_Threshold, 2) + "," + dto.MUL_ABS_Threshold2 + "," + dto.MUL_ABS_Threshold3);
+            writer.WriteLine(MUL_ABS + "=" + getYesNo(dto.MUL_ABS) + "," + Math.Round(dto.MUL_ABS_Threshold, 2).ToString(CultureInfo.InvariantCulture) + "," + dto.MUL_ABS_Threshold2 + "," + dto.MUL_ABS_Threshold3);
             // These smells are written with the flag only, because their read-side case accepts no
             // more parts.
             writer.WriteLine(UNUT_ABS + "=" + getYesNo(dto.UNUT_ABS));
@@ -893,9 +894,9 @@ namespace Wellarex.BE.Preferences
             writer.WriteLine(A_CYC_MOD + "=" + getYesNo(dto.A_CYC_MOD));
             writer.WriteLine(A_AMB_INT + "=" + getYesNo(dto.A_AMB_INT));
             // The decimal is rounded to two places before it is written.
-            writer.WriteLine(A_DEN_STR + "=" + getYesNo(dto.A_DEN_STR) + "," + Math.Round(dto.DEN_STR_Threshold, 2));
+            writer.WriteLine(A_DEN_STR + "=" + getYesNo(dto.A_DEN_STR) + "," + Math.Round(dto.DEN_STR_Threshold, 2).ToString(CultureInfo.InvariantCulture));
             // The float limit is rounded to two places, and the integer limit is written as is.
-            writer.WriteLine(A_FEA_CON + "=" + getYesNo(dto.A_FEA_CON) + "," + Math.Round(dto.FEA_CON_Threshold1, 2) + "," + dto.FEA_CON_Threshold2);
+            writer.WriteLine(A_FEA_CON + "=" + getYesNo(dto.A_FEA_CON) + "," + Math.Round(dto.FEA_CON_Threshold1, 2).ToString(CultureInfo.InvariantCulture) + "," + dto.FEA_CON_Threshold2);
             writer.WriteLine(A_GOD_COM + "=" + getYesNo(dto.A_GOD_COM) + "," + dto.GOD_COM_Threshold1 + "," + dto.GOD_COM_Threshold2);
             writer.WriteLine(A_SCA_FUN + "=" + getYesNo(dto.A_SCA_FUN) + "," + dto.SCA_FUN_Threshold1);
             writer.WriteLine(A_UNS_DEP + "=" + getYesNo(dto.A_UNS_DEP));

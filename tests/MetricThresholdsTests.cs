@@ -33,6 +33,11 @@ namespace Wellarex.Preferences.Tests
             Assert.Equal(3, dto.CC);
             Assert.Equal(400, dto.CLOC);
             Assert.Equal(0.5, dto.LCOM);
+
+            // The fraction is read with a '.' whatever the current culture.
+            MetricThresholds.resetInstance();
+            inCommaCulture(() => dto = MetricThresholds.getInstance(folder).getStoredMetricThresholdObject());
+            Assert.Equal(0.5, dto.LCOM);
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using Wellarex.BE.Preferences;
 using Xunit;
@@ -33,6 +34,23 @@ namespace Wellarex.Preferences.Tests
         protected void write(string fileName, params string[] lines)
         {
             File.WriteAllLines(Path.Combine(folder, fileName), lines);
+        }
+
+        /// <summary>
+        /// Runs action under a culture whose decimal separator is a comma.
+        /// </summary>
+        protected void inCommaCulture(Action action)
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                action();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         public void Dispose()

@@ -46,6 +46,16 @@ namespace Wellarex.Preferences.Tests
             Assert.Equal(42, loaded.INS_MOD_Threshold3);
             Assert.Equal(0.25f, loaded.FEA_CON_Threshold1);
             Assert.Equal(100, loaded.LNG_MTH_Threshold);
+
+            // Fractions are saved and read with a '.' whatever the current culture.
+            inCommaCulture(() =>
+            {
+                SmellThresholds.getInstance().saveDTO(dto);
+                SmellThresholds.resetInstance();
+                loaded = SmellThresholds.getInstance(newFolder).getStoredSmellThresholdDTO();
+            });
+            Assert.Equal(0.46, loaded.MUL_ABS_Threshold);
+            Assert.Equal(0.25f, loaded.FEA_CON_Threshold1);
         }
     }
 }
