@@ -9,9 +9,9 @@ namespace Wellarex.Preferences.Tests
         [Fact]
         public void fileSwitchesSmellsAndSetsLimits()
         {
-            // The second line has three parts ("YES", "", "50") and is ignored. The last line's
-            // non-numeric limit keeps its default.
-            write(SmellThresholds.SMELL_THRESHOLD_FILE, "long method =NO,77", "LONG METHOD=YES, 50", "MULTIFACETED ABSTRACTION=YES,0.5,9,3", "IMPERATIVE ABSTRACTION=NO,many");
+            // The first line's non-numeric limit keeps its default and the lines after it are
+            // still read. The third line has three parts ("YES", "", "50") and is ignored.
+            write(SmellThresholds.SMELL_THRESHOLD_FILE, "IMPERATIVE ABSTRACTION=NO,many", "long method =NO,77", "LONG METHOD=YES, 50", "MULTIFACETED ABSTRACTION=YES,0.5,9,3");
 
             SmellThresholdDTO dto = SmellThresholds.getInstance(folder).getStoredSmellThresholdDTO();
             Assert.False(dto.LNG_MTH);
@@ -50,7 +50,7 @@ namespace Wellarex.Preferences.Tests
             // Fractions are saved and read with a '.' whatever the current culture.
             inCommaCulture(() =>
             {
-                SmellThresholds.getInstance().saveDTO(dto);
+                SmellThresholds.getInstance(newFolder).saveDTO(dto);
                 SmellThresholds.resetInstance();
                 loaded = SmellThresholds.getInstance(newFolder).getStoredSmellThresholdDTO();
             });
