@@ -297,31 +297,31 @@ namespace Wellarex.BE.Preferences
         /// </summary>
         private bool populateDTOwithProfile(MetricThresholdDTO dto, String value)
         {
-            MetricThresholdDTO tmp = null;
+            MetricThresholdDTO preset = null;
             switch (value)
             {
-                case STANDARD_PROFILE: tmp = getStandardMetricThresholdDTO(); break;
-                case LENIENT_PROFILE: tmp = getLenientMetricThresholdDTO(); break;
-                case STRINGENT_PROFILE: tmp = getStringentMetricThresholdDTO(); break;
+                case STANDARD_PROFILE: preset = getStandardMetricThresholdDTO(); break;
+                case LENIENT_PROFILE: preset = getLenientMetricThresholdDTO(); break;
+                case STRINGENT_PROFILE: preset = getStringentMetricThresholdDTO(); break;
                 default: return false;
             }
-            if (tmp != null)
+            if (preset != null)
             {
-                dto.CC = tmp.CC;
-                dto.CLOC = tmp.CLOC;
-                dto.DIT = tmp.DIT;
-                dto.FANIN = tmp.FANIN;
-                dto.FANOUT = tmp.FANOUT;
-                dto.LCOM = tmp.LCOM;
-                dto.MLOC = tmp.MLOC;
-                dto.NC = tmp.NC;
-                dto.NOF = tmp.NOF;
-                dto.NOM = tmp.NOM;
-                dto.NOP = tmp.NOP;
-                dto.NOPF = tmp.NOPF;
-                dto.NOPM = tmp.NOPM;
-                dto.PC = tmp.PC;
-                dto.WMC = tmp.WMC;
+                dto.CC = preset.CC;
+                dto.CLOC = preset.CLOC;
+                dto.DIT = preset.DIT;
+                dto.FANIN = preset.FANIN;
+                dto.FANOUT = preset.FANOUT;
+                dto.LCOM = preset.LCOM;
+                dto.MLOC = preset.MLOC;
+                dto.NC = preset.NC;
+                dto.NOF = preset.NOF;
+                dto.NOM = preset.NOM;
+                dto.NOP = preset.NOP;
+                dto.NOPF = preset.NOPF;
+                dto.NOPM = preset.NOPM;
+                dto.PC = preset.PC;
+                dto.WMC = preset.WMC;
                 return true;
             }
             return false;

@@ -27,7 +27,7 @@ namespace Wellarex.BE.Preferences
             string configFolderPath =Path.Combine(folderPath, CONFIG); 
 
             string[] lines = { "" };
-            bool isCatch = false;
+            bool readFailed = false;
             if (!String.IsNullOrEmpty(configFolderPath))
             {
                 try
@@ -36,18 +36,18 @@ namespace Wellarex.BE.Preferences
                 }
                 catch (FileNotFoundException)
                 {
-                    isCatch = true;
+                    readFailed = true;
                   
                 }
                 catch (IOException e)
                 {
                     Logger.getInstance().log("Exception occurred while reading smell tag preferences. " + e.Message);
-                    isCatch = true;
+                    readFailed = true;
                 }
             }
 
 
-            if (isCatch)
+            if (readFailed)
             {
                 disableDesignSmellsTagging = false;
                 disableImplSmellsTagging = false;
@@ -98,15 +98,15 @@ namespace Wellarex.BE.Preferences
                 System.IO.File.WriteAllText(Path.Combine(tagConfigfolderPath, TAGCONFIG_FILE), "");
                 writer = System.IO.File.AppendText(System.IO.Path.Combine(tagConfigfolderPath, TAGCONFIG_FILE));
                 String line;
-                String tmp = "NO";
+                String answer = "NO";
                 if (disableDesignSmellsTagging)
-                    tmp = "YES";
-                line = DESIGNTAG + "=" + tmp;
+                    answer = "YES";
+                line = DESIGNTAG + "=" + answer;
                 writer.WriteLine(line);
-                tmp = "NO";
+                answer = "NO";
                 if (disableImplSmellsTagging)
-                    tmp = "YES";
-                line = IMPLTAG + "=" + tmp;
+                    answer = "YES";
+                line = IMPLTAG + "=" + answer;
                 writer.WriteLine(line);
             }
             catch (IOException e)

@@ -122,14 +122,14 @@ namespace Wellarex.BE.Preferences
                 {
                     // A line with no '=' or more than one '=' gives a count other than 2 and is
                     // skipped, e.g. "LONG METHOD=YES=5".
-                    var lineSplitter = line.Split('=');
-                    if (lineSplitter.Length == 2)
+                    var keyAndValue = line.Split('=');
+                    if (keyAndValue.Length == 2)
                     {
                         // Only the key is trimmed and upper-cased; the value is passed on as
                         // written, so spacing inside it counts when it is split.
                         try
                         {
-                            fillDTO(dto, lineSplitter[0].Trim().ToUpper(), lineSplitter[1]);
+                            fillDTO(dto, keyAndValue[0].Trim().ToUpper(), keyAndValue[1]);
                         }
                         catch (FormatException)
                         {
@@ -907,9 +907,9 @@ namespace Wellarex.BE.Preferences
         /// <summary>
         /// Produces exactly the YES or NO spelling that fillDTO compares against.
         /// </summary>
-        private string getYesNo(bool p)
+        private string getYesNo(bool enabled)
         {
-            if (p)
+            if (enabled)
             {
                 return YES;
             }
