@@ -475,7 +475,7 @@ namespace Wellarex.BE.Preferences
                     writer = System.IO.File.AppendText(System.IO.Path.Combine(folderPath, THRESHOLD_FILE));
                     String line = MetricThresholds.METRIC_THRESHOLD_PROFILE + "=" + metricThresholdProfile.ToString();
                     writer.WriteLine(line);
-                    writerDTO(writer, dto);
+                    writeDTO(writer, dto);
                 }
                 catch (IOException e)
                 {
@@ -485,7 +485,7 @@ namespace Wellarex.BE.Preferences
                     writer.Close();
             }
         }
-        private void writerDTO(StreamWriter writer, MetricThresholdDTO dto)
+        private void writeDTO(StreamWriter writer, MetricThresholdDTO dto)
         {
             if (dto == null)
                 return;

@@ -823,7 +823,7 @@ namespace Wellarex.BE.Preferences
                     File.WriteAllText(Path.Combine(folderPath, SMELL_THRESHOLD_FILE), "");
 
                     sw = File.AppendText(Path.Combine(folderPath, SMELL_THRESHOLD_FILE));
-                    writerDTO(sw, dto);
+                    writeDTO(sw, dto);
                 }
                 catch (IOException e)
                 {
@@ -844,7 +844,7 @@ namespace Wellarex.BE.Preferences
         /// Each line must match the number of parts the matching case in fillDTO accepts, or the
         /// line is dropped the next time the file is read.
         /// </summary>
-        private void writerDTO(StreamWriter writer, SmellThresholdDTO dto)
+        private void writeDTO(StreamWriter writer, SmellThresholdDTO dto)
         {
             if (dto == null)
                 return;
