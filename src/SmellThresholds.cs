@@ -386,7 +386,6 @@ namespace Wellarex.BE.Preferences
                     }
                     break;
                 case DEE_HIE:
-                    parts = value.Split(new char[] { ' ', ',' });
                     if (parts.Length > 0 && parts.Length < 3)
                     {
                         if (parts[0].ToUpper().Equals(YES))
